@@ -507,7 +507,7 @@ public class timeController : MonoBehaviour
 
                     // Freeze timeline: the sound plays now, the canvas appears after 0.5 s, a
                     // closing sound plays at 5 s if the canvas is still up, and at 7 s the canvas
-                    // closes and isFreezy is cleared.
+                    // closes, isFreezy is cleared and the clock runs again.
                     StartCoroutine(freezeWait());
                     StartCoroutine(freezeOutWait());
                     StartCoroutine(beforeFreeze());
@@ -939,6 +939,7 @@ public class timeController : MonoBehaviour
         freezyCanvas.SetActive(false);
         labels.Remove(freezyCanvas);
         isFreezy = false;
+        FindObjectOfType<timeCounter>().stop = false;
     }//freeze
 
     /// <summary>
