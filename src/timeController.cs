@@ -590,7 +590,7 @@ public class timeController : MonoBehaviour
                 labels.Clear();
 
 
-                if (!bombOnce)
+                if (!bombOnce && hit.collider.gameObject.GetComponent<fruitBehave>().loopOnce)
                 {
                     soundManager.soundFX(bombHitClip);
 

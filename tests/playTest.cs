@@ -63,11 +63,32 @@ public abstract class playTest : IDisposable
         return GameObject.Find(name) != null;
     }
 
-    // From the menu into a mode (1 classic, 2 arcade, 3 relax), up to the round's start.
-    protected void startRound(int mode)
+    // From the menu into a mode (1 classic, 2 arcade, 3 relax): the scene has run for 0.6 s.
+    protected void pick(int mode)
     {
         int x = new[] { 0, 420, 960, 1500 }[mode];
-        play("swipe 700 540 1200 540", "wait 3.5", "swipe " + (x - 60) + " 540 " + (x + 60) + " 540", "wait 3.5", "wait 6.2");
+        play("swipe 700 540 1200 540", "wait 3.5", "swipe " + (x - 60) + " 540 " + (x + 60) + " 540", "wait 3.5");
+    }
+
+    // Up to 0.2 s after the round has started.
+    protected void startRound(int mode)
+    {
+        pick(mode);
+        play("wait 5.6");
+    }
+
+    // Classic's thrown fruit end a round by falling out within seconds; a test that needs the
+    // round to last places its own fruit instead.
+    protected static void throwNoFruit()
+    {
+        GameObject.Find("fruitSpawner").SetActive(false);
+    }
+
+    // A row of fruit high on the screen, where no thrown fruit is yet, cut by one swipe.
+    protected void sliceRow(params float[] xs)
+    {
+        foreach (float x in xs) place(scenes.fruits[0], x, 1000);
+        play("swipe " + (xs[0] - 250) + " 1000 " + (xs[xs.Length - 1] + 150) + " 1000");
     }
 
     // A sure hit: the prefab's copy held still at pixel (x, y) until it is sliced.
@@ -77,6 +98,19 @@ public abstract class playTest : IDisposable
         copy.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(x, y, 30f));
         copy.GetComponent<Rigidbody>().isKinematic = true;
         return copy;
+    }
+
+    // Holds a flying object still where it is and swipes through it.
+    protected void slice(GameObject target)
+    {
+        target.GetComponent<Rigidbody>().isKinematic = true;
+        Vector3 at = Camera.main.WorldToScreenPoint(target.transform.position);
+        slice(at.x, at.y);
+    }
+
+    protected void slice(float x, float y)
+    {
+        play("swipe " + (x - 200) + " " + y + " " + (x + 200) + " " + y);
     }
 
     protected static GameObject place(string path, float x, float y)

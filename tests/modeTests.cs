@@ -1,0 +1,70 @@
+using UnityEngine;
+using Xunit;
+
+// What each mode does alike, each through its own scripts: Controller in classic, timeController
+// in arcade and relax.
+public class modeTests : playTest
+{
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    public void slicingAFruitScoresOneAndShowsIt(int mode)
+    {
+        startRound(mode);
+        sliceRow(960);
+        Assert.Equal(1, new[] { 0, cutmanager.Score, cutmanager.timerScore, cutmanager.relaxScore }[mode]);
+        Assert.Equal("1", text("score"));
+    }
+
+    [Theory]
+    [InlineData(1, "27")]
+    [InlineData(2, "22")]
+    public void theThirdFruitOfAChainGivesFiveAndTheFourthGivesMore(int mode, string score)
+    {
+        startRound(mode);
+        sliceRow(700, 860, 1020);
+        Assert.Equal("8", text("score"));
+        Assert.True(shown("goodJob(Clone)"));
+        sliceRow(700, 860, 1020, 1180);
+        Assert.Equal(score, text("score"));
+        Assert.True(shown("perfect(Clone)"));
+        Assert.False(shown("goodJob(Clone)"));
+    }
+
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void doubleScoreCountsTheSlicesDoublesThemAndBanksThem(int mode)
+    {
+        startRound(mode);
+        if (mode == 1) throwNoFruit();
+        place("ComboFruits/2x", 960, 1000);
+        slice(960, 1000);
+        Assert.True(shown("doubleCanvas"));
+        play("wait 0.1");
+        sliceRow(860, 1060);
+        Assert.Equal("4", text("doubleScore"));
+        play("wait 7");
+        Assert.False(shown("doubleCanvas"));
+        Assert.Equal("8", text("score"));
+    }
+
+    [Theory]
+    [InlineData(1, "23")]
+    [InlineData(2, "8")]
+    public void aBombBanksAPendingDoubleScoreAsItStands(int mode, string score)
+    {
+        startRound(mode);
+        sliceRow(700, 860, 1020, 1180);
+        place("ComboFruits/2x", 960, 1000);
+        slice(960, 1000);
+        play("wait 0.1");
+        sliceRow(860, 1060);
+        place(scenes.bomb, 960, 1000);
+        slice(960, 1000);
+        play("wait 0.5");
+        Assert.False(shown("doubleCanvas"));
+        Assert.Equal(score, text("score"));
+    }
+}
