@@ -82,7 +82,8 @@ public static class player
         if (ui != null && name == "resume") click = ui.Resume;
         if (ui != null && name == "retry") click = ui.Retry;
         if (ui != null && name == "home") click = ui.Home;
-        if (cut != null && name == "back") click = cut.backBtn;
+        // The back button is on the menu's mode selection only.
+        if (cut != null && cut.SelectionCanvas != null && name == "back") click = cut.backBtn;
         if (click == null) return false;
         try
         {

@@ -162,8 +162,9 @@ public static class scenes
             make("bombSpawner", spawner).AddComponent<bombSpawner>().bomb = bomb;
 
             // Below the screen, wide and deep enough to catch every fruit that falls back.
-            GameObject bottom = make("downCol", null, 0f, -13.5f, 20f);
+            GameObject bottom = make("downCol");
             BoxCollider catcher = box(bottom, 1f);
+            catcher.center = new Vector3(0f, -13.5f, 20f);
             catcher.size = new Vector3(60f, 13f, 60f);
             catcher.isTrigger = true;
             downCol lives = bottom.AddComponent<downCol>();

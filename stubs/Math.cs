@@ -33,7 +33,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
         public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
@@ -59,7 +58,6 @@ namespace UnityEngine
 
         public override bool Equals(object other) { return other is Vector3 v && this == v; }
         public override int GetHashCode() { return HashCode.Combine(x, y, z); }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Quaternion

@@ -10,7 +10,7 @@ namespace UnityEngine
     // Orthographic, looking along +z.
     public sealed class Camera : Behaviour
     {
-        public float orthographicSize = 5f;
+        const float orthographicSize = 5f;
 
         public static Camera main
         {
@@ -83,13 +83,12 @@ namespace UnityEngine
     {
         public static int width { get { return 1920; } }
         public static int height { get { return 1080; } }
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int sleepTimeout { get; set; }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public sealed class Animator : Behaviour
@@ -143,7 +142,7 @@ namespace UnityEngine
     public sealed class TrailRenderer : Component
     {
         public float time = 5f;
-        public float minVertexDistance = 0.1f;
+        const float minVertexDistance = 0.1f;
         Material shared;
         Material instance;
         readonly List<(Vector3 point, double at)> points = new List<(Vector3, double)>();
@@ -193,8 +192,6 @@ namespace UnityEngine
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
         {
         }
-
-        public static void Log(object message) { Console.WriteLine(message); }
 
         // A script's exception is printed and the frame goes on.
         internal static void LogException(Exception e, string where)

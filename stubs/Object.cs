@@ -31,7 +31,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return o != null; }
         public override bool Equals(object other) { return other is Object o && this == o; }
         public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
-        public override string ToString() { return name; }
 
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -160,7 +159,7 @@ namespace UnityEngine
         {
             if (!gameObject.activeInHierarchy)
             {
-                Debug.Log("Coroutine couldn't be started because " + name + " is inactive");
+                Console.WriteLine("Coroutine couldn't be started because " + name + " is inactive");
                 return null;
             }
             Coroutine c = new Coroutine(this, routine);
@@ -210,7 +209,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         public void Translate(Vector3 translation)

@@ -9,19 +9,18 @@ namespace UnityEngine
     public sealed class Rigidbody : Component
     {
         public bool isKinematic;
-        public float mass = 1f;
-        public Vector3 velocity;
-        public Vector3 angularVelocity;
+        internal Vector3 velocity;
+        internal Vector3 angularVelocity;
 
-        // A force acts over one fixed step of 0.02 s; kinematic bodies take none.
+        // A force acts over one fixed step of 0.02 s on a mass of 1; kinematic bodies take none.
         public void AddForce(Vector3 force)
         {
-            if (!isKinematic) velocity = velocity + force * (Physics.fixedStep / mass);
+            if (!isKinematic) velocity = velocity + force * Physics.fixedStep;
         }
 
         public void AddTorque(float x, float y, float z)
         {
-            if (!isKinematic) angularVelocity = angularVelocity + new Vector3(x, y, z) * (Physics.fixedStep / mass);
+            if (!isKinematic) angularVelocity = angularVelocity + new Vector3(x, y, z) * Physics.fixedStep;
         }
     }
 
@@ -29,9 +28,8 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public bool isTrigger;
-        public Vector3 center;
 
-        internal Vector3 middle { get { return transform.position + center; } }
+        internal virtual Vector3 middle { get { return transform.position; } }
 
         // The distance along the ray to the shape, or null when the ray misses it.
         internal abstract float? cast(Ray ray);
@@ -71,7 +69,10 @@ namespace UnityEngine
 
     public sealed class BoxCollider : Collider
     {
+        public Vector3 center;
         public Vector3 size = Vector3.one;
+
+        internal override Vector3 middle { get { return transform.position + center; } }
 
         internal override float reach { get { return (size / 2f).magnitude; } }
 
@@ -123,8 +124,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -151,7 +150,7 @@ namespace UnityEngine
                 float? distance = c.cast(ray);
                 if (distance == null || distance.Value > best) continue;
                 best = distance.Value;
-                hitInfo = new RaycastHit { collider = c, distance = best, point = ray.origin + ray.direction * best };
+                hitInfo = new RaycastHit { collider = c };
             }
             return hitInfo.collider != null;
         }

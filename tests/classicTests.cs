@@ -4,6 +4,19 @@ using Xunit;
 public class classicTests : playTest
 {
     [Fact]
+    public void theBombSpawnerThrowsABombUpOntoTheScreenAndItFallsBackOut()
+    {
+        startRound(1);
+        while (!shown("Bomb")) play("wait 0.02");
+        Transform bomb = GameObject.Find("Bomb").transform;
+        Assert.True(bomb.position.y < -5.5f, "thrown from under the screen");
+        play("wait 1");
+        Assert.True(bomb.position.y > -5f, "on the screen");
+        play("wait 2.5");
+        Assert.True(bomb.position.y < -6f, "fallen back out");
+    }
+
+    [Fact]
     public void eachFruitThatFallsOutCostsALifeAndTheThirdEndsTheRound()
     {
         startRound(1);
