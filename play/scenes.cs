@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public static class scenes
 {
     public static GameObject[] fruits;
-    public static GameObject[] frenzyFruits;
+    static GameObject[] frenzyFruits;
     public static GameObject bomb;
     static Material[] trailMaterials;
     static AudioClip[] swordClips;
@@ -41,30 +41,9 @@ public static class scenes
             spawner.AddComponent<bombSpawner>().bomb = bomb;
             return spawner;
         });
-        Engine.Prefab("ComboFruits/2x", () =>
-        {
-            GameObject pickup = sliceable("2x", "2xScore");
-            pickup.AddComponent<fruitBehave>();
-            pickup.AddComponent<singleDBObj>();
-            pickup.AddComponent<singleDouble>();
-            return pickup;
-        });
-        Engine.Prefab("ComboFruits/freezer", () =>
-        {
-            GameObject pickup = sliceable("freezer", "freezeBanana");
-            pickup.AddComponent<fruitBehave>();
-            pickup.AddComponent<singleFreezerObj>();
-            pickup.AddComponent<singleObj>();
-            return pickup;
-        });
-        Engine.Prefab("ComboFruits/frenzyObj", () =>
-        {
-            GameObject pickup = sliceable("frenzyObj", "frenzyBanana");
-            pickup.AddComponent<fruitBehave>();
-            pickup.AddComponent<singleFrenzyObj>();
-            pickup.AddComponent<singleFrenzy>();
-            return pickup;
-        });
+        Engine.Prefab("ComboFruits/2x", () => pickup<singleDBObj, singleDouble>("2x", "2xScore"));
+        Engine.Prefab("ComboFruits/freezer", () => pickup<singleFreezerObj, singleObj>("freezer", "freezeBanana"));
+        Engine.Prefab("ComboFruits/frenzyObj", () => pickup<singleFrenzyObj, singleFrenzy>("frenzyObj", "frenzyBanana"));
 
         trailMaterials = new Material[5];
         for (int i = 0; i < trailMaterials.Length; i++)
@@ -279,6 +258,16 @@ public static class scenes
         go.layer = 10;
         go.AddComponent<Rigidbody>();
         go.AddComponent<CapsuleCollider>();
+        return go;
+    }
+
+    // A pickup is thrown and sliced like fruit; its two scripts keep it to one at a time.
+    static GameObject pickup<TGuard, TSingle>(string name, string tag) where TGuard : Component, new() where TSingle : Component, new()
+    {
+        GameObject go = sliceable(name, tag);
+        go.AddComponent<fruitBehave>();
+        go.AddComponent<TGuard>();
+        go.AddComponent<TSingle>();
         return go;
     }
 
