@@ -91,11 +91,12 @@ namespace UnityEngine
         public const int NeverSleep = -1;
     }
 
+    // No animation is played here.
     public sealed class Animator : Behaviour
     {
-        internal readonly HashSet<string> triggers = new HashSet<string>();
-
-        public void SetTrigger(string name) { triggers.Add(name); }
+        public void SetTrigger(string name)
+        {
+        }
     }
 
     public sealed class AudioClip : Object
@@ -121,16 +122,14 @@ namespace UnityEngine
             if (clip != null) shots.Add((volumeScale, Engine.realtime + clip.length));
         }
 
-        public bool isPlaying { get { return (clip != null && Engine.realtime < playingUntil) || shots.Any(s => Engine.realtime < s.until); } }
+        public bool isPlaying { get { return sounding(false); } }
 
         // Stand-in only: whether something this source plays can be heard now.
-        public bool audible
+        public bool audible { get { return enabled && volume > 0f && sounding(true); } }
+
+        bool sounding(bool heardOnly)
         {
-            get
-            {
-                if (!enabled || volume <= 0f) return false;
-                return (clip != null && Engine.realtime < playingUntil) || shots.Any(s => s.loudness > 0f && Engine.realtime < s.until);
-            }
+            return (clip != null && Engine.realtime < playingUntil) || shots.Any(s => (!heardOnly || s.loudness > 0f) && Engine.realtime < s.until);
         }
     }
 

@@ -90,7 +90,7 @@ namespace UnityEngine
             bool wasLive = activeInHierarchy;
             active = value;
             if (!wasLive && activeInHierarchy) Engine.activate(this);
-            if (wasLive && !activeInHierarchy) Engine.deactivate(this);
+            if (wasLive && !activeInHierarchy) Engine.deactivate();
         }
 
         public T GetComponent<T>()

@@ -45,14 +45,6 @@ public abstract class playTest : IDisposable
         foreach (string line in lines) player.run(line);
     }
 
-    // What `look` prints now.
-    protected string look()
-    {
-        int from = printed.ToString().Length;
-        play("look");
-        return printed.ToString().Substring(from);
-    }
-
     protected string text(string name)
     {
         return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
