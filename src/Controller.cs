@@ -182,6 +182,7 @@ public class Controller : MonoBehaviour
     void BlowObject(RaycastHit hit)
     {
         {
+            int comboBefore = comboInt;
             if (hit.collider != null)
             {
                 if (hit.collider.gameObject.tag == "2xScore")
@@ -286,8 +287,9 @@ public class Controller : MonoBehaviour
                     
                 }
                 // timeCount only restarts on a reset, not on each hit, so a combo bonus counts
-                // only while timeCount is still below 10.
-                if(timeCount < 10)
+                // only while timeCount is still below 10, and only on the hit that counted a
+                // fruit: a bomb or pickup stays hittable by every ray of the frame.
+                if(timeCount < 10 && comboInt != comboBefore)
                 {
                     if (comboInt == 3)
                     {

@@ -353,6 +353,7 @@ public class timeController : MonoBehaviour
 
     void BlowObject(RaycastHit hit)
     {
+        int comboBefore = comboInt;
 
         if (hit.collider != null)
         {
@@ -716,8 +717,8 @@ public class timeController : MonoBehaviour
 
             // Combo bonuses need timeCount below 10, about 0.17 s at 60 fps, so they depend on
             // frame rate. The third cut in a chain gives +5 and "goodJob", and the fourth gives
-            // another +5 and "perfect".
-            if (timeCount < 10)
+            // another +5 and "perfect", each once: only the hit that counted a fruit pays.
+            if (timeCount < 10 && comboInt != comboBefore)
             {
 
                 if (comboInt == 3)
@@ -805,7 +806,7 @@ public class timeController : MonoBehaviour
 
                 else
                 {
-                    // Every hit that is not the third cut removes a lingering goodJob text.
+                    // Every other counted cut removes a lingering goodJob text.
                     GameObject nullText = GameObject.Find("goodJob(Clone)");
 
                     if (nullText != null)

@@ -123,7 +123,8 @@ public class timeCounter : MonoBehaviour
             {
                 doubleCan.SetActive(false);
             }
-            FindObjectOfType<fruitSpawner>().CancelInvoke();
+            // During a frenzy the spawner is inactive and is not found.
+            FindObjectOfType<fruitSpawner>()?.CancelInvoke();
             timeText.GetComponent<Animator>().enabled = false;
             // Keeps the game-over sound to a single play.
             if (!lpOnce)

@@ -67,4 +67,20 @@ public class modeTests : playTest
         Assert.False(shown("doubleCanvas"));
         Assert.Equal(score, text("score"));
     }
+
+    [Theory]
+    [InlineData(1, "8")]
+    [InlineData(2, "0")]
+    public void aBombCutAfterAComboInTheSameSwipePaysNoBonusAgain(int mode, string score)
+    {
+        startRound(mode);
+        place(scenes.bomb, 1150, 1000);
+        sliceRow(700, 860, 1020);
+        Assert.Equal(score, text("score"));
+        if (mode == 1)
+        {
+            play("wait 5.5");
+            Assert.Equal(score, text("finalScore"));
+        }
+    }
 }

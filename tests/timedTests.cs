@@ -156,4 +156,19 @@ public class timedTests : playTest
         play("button pause", "button resume");
         Assert.Equal(0.5f, Time.timeScale);
     }
+
+    [Fact]
+    public void timeUpInAFrenzyStillEndsTheRound()
+    {
+        startRound(2);
+        play("wait 52");
+        place("ComboFruits/frenzyObj", 960, 1000);
+        slice(960, 1000);
+        Assert.True(shown("frenzyCanvas"));
+        play("wait 8", "wait 3.6");
+        Assert.Equal("00 : 00", text("timer"));
+        Assert.False(shown("frenzyCanvas"));
+        Assert.True(shown("overCanvas"));
+        Assert.Equal(1, count("ad shown"));
+    }
 }
