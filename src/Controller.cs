@@ -279,7 +279,7 @@ public class Controller : MonoBehaviour
                         hit.collider.gameObject.GetComponent<fruitBehave>().loopOnce = false;
                         if (doubleCanvas.activeSelf)
                         {
-                            cutmanager.Score += doubleInt;
+                            if (isClassicDouble) cutmanager.Score += doubleInt;
                             doubleCanvas.SetActive(false);
                         }
                         
@@ -406,13 +406,15 @@ public class Controller : MonoBehaviour
         dbClassicIsEnable = false;
     }
     /// <summary>
-    /// At 5 s the current doubleInt is doubled and added, so 12 becomes 24 added to Score.
+    /// At 5 s the current doubleInt is doubled and added, so 12 becomes 24 added to Score, unless
+    /// a game over has banked it and hidden the canvas. Clearing isClassicDouble marks it banked.
     /// </summary>
     IEnumerator dblTextTotal()
     {
         yield return new WaitForSeconds(5f);
         doubleInt *= 2;
-        cutmanager.Score += doubleInt;
+        if (doubleCanvas.activeSelf) cutmanager.Score += doubleInt;
+        isClassicDouble = false;
         starrs.SetActive(true);
         
     }
@@ -520,13 +522,13 @@ public class Controller : MonoBehaviour
         }
         if (trial_alpha > 0.5f)
         {
-            for (int t = 0; t < 8; t++)
+            for (int t = 0; t < 9; t++)
             {
                 for (int z = 0; z < raycastCount; z++)
                 {
                     // Each segment between neighbouring trail points is sampled at z/raycastCount
                     // for z = 0..raycastCount-1, so its far end is covered by the next segment's
-                    // first sample. With raycastCount = 10 this is 8 × 10 = 80 rays per frame.
+                    // first sample. With raycastCount = 10 this is 9 × 10 = 90 rays per frame.
                     Ray ray = Camera.main.ScreenPointToRay(Vector3.Lerp(Camera.main.WorldToScreenPoint(trailPositions[t]), Camera.main.WorldToScreenPoint(trailPositions[t + 1]), (z * 1f / raycastCount) * 1f));
                     Debug.DrawLine(ray.origin, ray.direction * 10f, Color.green, 1.000f);
                     RaycastHit hit;

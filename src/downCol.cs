@@ -80,11 +80,11 @@ public class downCol : MonoBehaviour
                     soundManager.soundFX(OverClip);
                     lpOne = true;
                 }
-                // A pending double bonus is added to the score at game over. Hiding the canvas
-                // keeps it from being added twice.
+                // A pending double bonus is added to the score at game over, unless the 5 s
+                // timeline has added it. Hiding the canvas keeps the timeline from adding it again.
                 if (doubleCanvas.activeSelf)
                 {
-                    cutmanager.Score += FindObjectOfType<Controller>().doubleInt;
+                    if (Controller.isClassicDouble) cutmanager.Score += FindObjectOfType<Controller>().doubleInt;
                     doubleCanvas.SetActive(false);
                 }
             }

@@ -567,8 +567,9 @@ public class timeController : MonoBehaviour
                     Destroy(dbPowerPart, 3);
 
                     // Double-score timeline: at 6 s doubleInt is doubled, at 6.5 s it is added to
-                    // the mode's score if the canvas is still up, and at 7 s the canvas closes and
-                    // doubleInt is zeroed. For example, 15 becomes 30 and 30 is added.
+                    // the mode's score if the canvas is still up and no bomb has banked it, and at
+                    // 7 s the canvas closes and doubleInt is zeroed. For example, 15 becomes 30 and
+                    // 30 is added.
                     StartCoroutine(dbOverWait());
 
                     StartCoroutine(dblTextTotal());
@@ -587,7 +588,9 @@ public class timeController : MonoBehaviour
             if (hit.collider.gameObject.tag == "bomb")
             {
 
-                // A bomb clears every active power-up label.
+                // A bomb clears every active power-up label. The double's label stays until it is
+                // banked, so it tells whether the double is still to be added.
+                bool doublePending = labels.Contains(doubleCanvas);
                 labels.Clear();
 
 
@@ -601,11 +604,11 @@ public class timeController : MonoBehaviour
                     // back to 1.
                     StartCoroutine(trailRestart());
 
-                    // A bomb during double score banks doubleInt at its current, undoubled value
-                    // and closes the canvas 0.3 s later.
+                    // A bomb during double score banks doubleInt as it stands, unless dbOverWait has
+                    // banked it, and closes the canvas 0.3 s later.
                     if (doubleCanvas.activeSelf)
                     {
-                        if(SceneManager.GetActiveScene().buildIndex == 2)
+                        if(SceneManager.GetActiveScene().buildIndex == 2 && doublePending)
                         {
                             cutmanager.timerScore += doubleInt;
                         }
@@ -615,7 +618,7 @@ public class timeController : MonoBehaviour
 
                     if (doubleCanvas.activeSelf)
                     {
-                        if (SceneManager.GetActiveScene().buildIndex == 3)
+                        if (SceneManager.GetActiveScene().buildIndex == 3 && doublePending)
                         {
                             cutmanager.relaxScore += doubleInt;
                         }
@@ -988,7 +991,7 @@ public class timeController : MonoBehaviour
     {
         yield return new WaitForSeconds(6.5f);
 
-        if (doubleCanvas.activeSelf)
+        if (doubleCanvas.activeSelf && labels.Contains(doubleCanvas))
         {
             labels.Remove(doubleCanvas);
             doubleCanvas.transform.GetChild(1).GetComponent<Animator>().SetTrigger("lastAnim");
@@ -1106,14 +1109,14 @@ public class timeController : MonoBehaviour
         // s.
         if (trial_alpha > 0.5f)
         {
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < 9; i++)
             {
                 for (int j = 0; j < raycastCount; j++)
                 {
                     // Samples raycastCount evenly spaced screen points along each segment between
                     // trail slots i and i + 1. With 10 rays, t runs 0, 0.1 … 0.9, so a segment's
-                    // far end is covered by the next segment's t = 0. Segments 0–1 through 7–8 are
-                    // checked, which is 8 × 10 = 80 rays per frame with the defaults.
+                    // far end is covered by the next segment's t = 0. Segments 0–1 through 8–9 are
+                    // checked, which is 9 × 10 = 90 rays per frame with the defaults.
                     Ray ray = Camera.main.ScreenPointToRay(Vector3.Lerp(Camera.main.WorldToScreenPoint(trailPositions[i]), Camera.main.WorldToScreenPoint(trailPositions[i + 1]), ((j * 1.0f) / (raycastCount * 1.0f)) * 1.0f));
                     Debug.DrawLine(ray.origin, ray.direction * 10, Color.green, 1.0f);
                     RaycastHit hit;

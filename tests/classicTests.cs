@@ -81,18 +81,26 @@ public class classicTests : playTest
         Assert.Equal("32", text("score"));
     }
 
-    [Fact]
-    public void theLastLifeBanksAPendingDoubleScore()
+    // The double is banked once: by the last life, or by its own timeline at 5 s when that
+    // comes first.
+    [Theory]
+    [InlineData("0", "4")]
+    [InlineData("5.3", "8")]
+    public void theLastLifeBanksAPendingDoubleScore(string late, string score)
     {
         startRound(1);
+        throwNoFruit();
         place("ComboFruits/2x", 960, 1000);
         slice(960, 1000);
         play("wait 0.1");
         sliceRow(860, 1060);
+        play("wait " + late);
         foreach (float x in new[] { 600f, 900f, 1200f }) place(scenes.fruits[2], x, -540).GetComponent<Rigidbody>().isKinematic = false;
         play("wait 0.1");
         Assert.False(shown("doubleCanvas"));
-        Assert.Equal("4", text("score"));
+        Assert.Equal(score, text("score"));
+        play("wait 6");
+        Assert.Equal(score, text("score"));
     }
 
     [Fact]

@@ -50,21 +50,35 @@ public class modeTests : playTest
         Assert.Equal("8", text("score"));
     }
 
+    // The double is banked once: by the bomb, or by its own timeline (5 s in classic, 6.5 s in
+    // the timed modes) when that comes first.
     [Theory]
-    [InlineData(1, "23")]
-    [InlineData(2, "8")]
-    public void aBombBanksAPendingDoubleScoreAsItStands(int mode, string score)
+    [InlineData(1, "0", "23")]
+    [InlineData(2, "0", "8")]
+    [InlineData(1, "5.3", "27")]
+    [InlineData(2, "6.1", "12")]
+    [InlineData(2, "6.5", "12")]
+    public void aBombBanksAPendingDoubleScoreAsItStands(int mode, string late, string score)
     {
         startRound(mode);
+        GameObject spawner = throwNoFruit();
         sliceRow(700, 860, 1020, 1180);
         place("ComboFruits/2x", 960, 1000);
         slice(960, 1000);
         play("wait 0.1");
         sliceRow(860, 1060);
+        // One bomb is out at a time, so a thrown one goes first.
+        play("wait " + late);
+        Object.Destroy(GameObject.Find("Bomb"));
+        // A classic bomb stops the fruit spawner, so it has to be on.
+        spawner.SetActive(true);
+        play("wait 0.02");
         place(scenes.bomb, 960, 1000);
         slice(960, 1000);
         play("wait 0.5");
         Assert.False(shown("doubleCanvas"));
+        Assert.Equal(score, text("score"));
+        play("wait 6");
         Assert.Equal(score, text("score"));
     }
 

@@ -71,9 +71,11 @@ public abstract class playTest : IDisposable
 
     // Classic's thrown fruit end a round by falling out within seconds; a test that needs the
     // round to last places its own fruit instead.
-    protected static void throwNoFruit()
+    protected static GameObject throwNoFruit()
     {
-        GameObject.Find("fruitSpawner").SetActive(false);
+        GameObject spawner = GameObject.Find("fruitSpawner");
+        spawner.SetActive(false);
+        return spawner;
     }
 
     // A row of fruit high on the screen, where no thrown fruit is yet, cut by one swipe.
