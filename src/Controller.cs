@@ -194,7 +194,7 @@ public class Controller : MonoBehaviour
                         doubleCanvas.SetActive(true);
                         GameObject particleD = Instantiate(Resources.Load("ComboFruits/powerParticle")) as GameObject;
                         particleD.transform.localPosition = hit.collider.gameObject.transform.position;
-                        Destroy(particleD, 1 * 3);
+                        Destroy(particleD, 3);
                         StartCoroutine(dbOverWait());
                         StartCoroutine(dblTextTotal());
                         StartCoroutine(dbDestroy());
@@ -226,14 +226,14 @@ public class Controller : MonoBehaviour
                         // Resource paths are built from the object's name, so each sliceable
                         // prefab needs matching "Slices/<name>Slice", "Splash/<name>Splash" and
                         // "Shades/<name>Shade" assets.
-                        GameObject emtt = Instantiate(Resources.Load("Slices/" + hit.collider.gameObject.name.ToString() + "Slice")) as GameObject;
+                        GameObject emtt = Instantiate(Resources.Load("Slices/" + hit.collider.gameObject.name + "Slice")) as GameObject;
                         emtt.transform.rotation = hit.collider.gameObject.transform.rotation;
                         emtt.transform.position = hit.collider.gameObject.transform.position;
                         Destroy(emtt, 2.5f);
-                        GameObject emt = Instantiate(Resources.Load("Splash/" + hit.collider.gameObject.name.ToString() + "Splash")) as GameObject;
+                        GameObject emt = Instantiate(Resources.Load("Splash/" + hit.collider.gameObject.name + "Splash")) as GameObject;
                         emt.transform.position = hit.collider.gameObject.transform.position;
                         Destroy(emt, 2.5f);
-                        GameObject shade = Instantiate(Resources.Load("Shades/" + hit.collider.gameObject.name.ToString() + "Shade")) as GameObject;
+                        GameObject shade = Instantiate(Resources.Load("Shades/" + hit.collider.gameObject.name + "Shade")) as GameObject;
                         // z = 30 places the shade behind the fruit.
                         shade.transform.position = new Vector3(hit.collider.gameObject.transform.position.x, hit.collider.gameObject.transform.position.y, 30);
                         Destroy(shade, 2.5f);
@@ -260,7 +260,7 @@ public class Controller : MonoBehaviour
                         StartCoroutine(lableWait());
                         GameObject obj = Instantiate(Resources.Load("Bomb/ExplodeAnim")) as GameObject;
                         obj.transform.position = hit.collider.gameObject.transform.position;
-                        Destroy(obj, 1 * 4.5f);
+                        Destroy(obj, 4.5f);
                         // The game-over sound plays only once even if a second bomb is hit.
                         if(lpOne == false)
                         {
@@ -458,8 +458,8 @@ public class Controller : MonoBehaviour
             // The cheer effects spawn only once and are never destroyed here.
             if (onc == false)
             {
-                GameObject D = Instantiate(Resources.Load("leftCheer")) as GameObject;
-                GameObject D2 = Instantiate(Resources.Load("rightCheer")) as GameObject;
+                Instantiate(Resources.Load("leftCheer"));
+                Instantiate(Resources.Load("rightCheer"));
                 onc = true;
             }
         }
@@ -529,7 +529,7 @@ public class Controller : MonoBehaviour
                     // Each segment between neighbouring trail points is sampled at z/raycastCount
                     // for z = 0..raycastCount-1, so its far end is covered by the next segment's
                     // first sample. With raycastCount = 10 this is 9 × 10 = 90 rays per frame.
-                    Ray ray = Camera.main.ScreenPointToRay(Vector3.Lerp(Camera.main.WorldToScreenPoint(trailPositions[t]), Camera.main.WorldToScreenPoint(trailPositions[t + 1]), (z * 1f / raycastCount) * 1f));
+                    Ray ray = Camera.main.ScreenPointToRay(Vector3.Lerp(Camera.main.WorldToScreenPoint(trailPositions[t]), Camera.main.WorldToScreenPoint(trailPositions[t + 1]), z * 1f / raycastCount));
                     Debug.DrawLine(ray.origin, ray.direction * 10f, Color.green, 1.000f);
                     RaycastHit hit;
                     // Only colliders on layer 10 within 100 units can be sliced.

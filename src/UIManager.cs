@@ -151,10 +151,9 @@ public class UIManager : MonoBehaviour
     public void Retry()
     {
         ii = 0;
-        int down = SceneManager.GetActiveScene().buildIndex;
         // The scene load finishes after this frame, so the resets below still run and carry into
         // the reloaded scene.
-        SceneManager.LoadScene(down);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 
 
         Time.timeScale = 1;

@@ -89,7 +89,7 @@ public class cutmanager : MonoBehaviour
     {
         // Keeps the screen from dimming during play, since touch swipes may not count as activity
         // long enough.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // Seven or more trail points counts as a real swipe. A new sword clip starts only after
         // the previous one ends, so fast swipes don't cut sounds off.
@@ -223,7 +223,7 @@ public class cutmanager : MonoBehaviour
                                 // This turns slicing off at once, so only one mode can be picked
                                 // before the scene changes.
                                 globalValue.trailStopper = true;
-                                GameObject windoww = Instantiate(Resources.Load("fdIn")) as GameObject;
+                                Instantiate(Resources.Load("fdIn"));
 
                                 StartCoroutine(classicWait());
                                 // All three static scores are reset because they outlive the scene
@@ -262,7 +262,7 @@ public class cutmanager : MonoBehaviour
                                 // Time mode loads scene 2 after 3 s. Classic uses scene 1 and
                                 // relax uses scene 3.
                                 StartCoroutine(timeWait());
-                                GameObject windoww = Instantiate(Resources.Load("fdIn")) as GameObject;
+                                Instantiate(Resources.Load("fdIn"));
                                 Score = 0;
                                 timerScore = 0;
                                 relaxScore = 0;
@@ -300,7 +300,7 @@ public class cutmanager : MonoBehaviour
                                 relaxScore = 0;
                                 globalValue.gameIsOver = false;
                                 StartCoroutine(pipelineWait());
-                                GameObject windoww = Instantiate(Resources.Load("fdIn")) as GameObject;
+                                Instantiate(Resources.Load("fdIn"));
 
                                 Destroy(hit.collider.gameObject);
                                 time.GetComponent<Rigidbody>().isKinematic = false;

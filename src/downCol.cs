@@ -114,8 +114,8 @@ public class downCol : MonoBehaviour
             ImageOfBest.SetActive(true);
             if (!onc)
             {
-                GameObject leftPop = Instantiate(Resources.Load("leftCheer")) as GameObject;
-                GameObject rightCheer = Instantiate(Resources.Load("rightCheer")) as GameObject;
+                Instantiate(Resources.Load("leftCheer"));
+                Instantiate(Resources.Load("rightCheer"));
                 onc = true;
             }
         }

@@ -10,11 +10,9 @@ public class frenzyFruitBehave : MonoBehaviour
 
     private void Awake()
     {
-        string strName = gameObject.name;
         // Strips Unity's 7-character "(Clone)" suffix so the name matches the tag again. A name
         // shorter than 7 characters throws.
-        strName = strName.Substring(0, strName.Length - 7);
-        gameObject.name = strName;
+        gameObject.name = gameObject.name.Substring(0, gameObject.name.Length - 7);
         gameObject.layer = 10;
         onTimeBool = true;
     }

@@ -28,7 +28,7 @@ public class frenzyFruitSpawner : MonoBehaviour
             {
                 soundManager.soundFX(spawnClip);
                 int i = Random.Range(0, fruits.Length);
-                GameObject fruit = Instantiate(fruits[i].gameObject);
+                GameObject fruit = Instantiate(fruits[i]);
 
 
                 if (gameObject.name == "PS1")

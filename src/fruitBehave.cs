@@ -20,9 +20,7 @@ public class fruitBehave : MonoBehaviour
         }
         else
         {
-            string strName = gameObject.name;
-            strName = strName.Substring(0, strName.Length - 7);
-            gameObject.name = strName;
+            gameObject.name = gameObject.name.Substring(0, gameObject.name.Length - 7);
         }
     }
     // Start is called before the first frame update

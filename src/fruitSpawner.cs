@@ -37,7 +37,7 @@ public class fruitSpawner : MonoBehaviour
                 {
                     soundManager.soundFX(spawnClip);
                     int i = Random.Range(0, fruits.Length);
-                    GameObject fruit = Instantiate(fruits[i].gameObject);
+                    GameObject fruit = Instantiate(fruits[i]);
                     float xPos = Random.Range(-6.5f, 6.5f);
                     float zPos = Random.Range(10f, 30f);
                     // Fruit start below the screen at y = -6, within x ±6.5, at a random depth of
@@ -54,7 +54,7 @@ public class fruitSpawner : MonoBehaviour
                     soundManager.soundFX(spawnClip);
 
                     int i = Random.Range(0, fruits.Length);
-                    GameObject fruit = Instantiate(fruits[i].gameObject);
+                    GameObject fruit = Instantiate(fruits[i]);
                     float xPos = Random.Range(-6.5f, 6.5f);
                     float zPos = Random.Range(10f, 30f);
                     fruit.transform.localPosition = new Vector3(xPos, -6f, zPos);

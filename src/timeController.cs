@@ -58,7 +58,7 @@ public class timeController : MonoBehaviour
         // stack.
         if(GameObject.FindGameObjectWithTag("Respawn") == null)
         {
-            GameObject bombspwnr = Instantiate(Resources.Load("bombSpawner")) as GameObject;
+            Instantiate(Resources.Load("bombSpawner"));
         }
 
         // Statics outlive scene loads, so the shared stroke flags are reset on each load.
@@ -499,7 +499,7 @@ public class timeController : MonoBehaviour
 
                     GameObject freezePowerParticle = Instantiate(Resources.Load("ComboFruits/powerParticle")) as GameObject;
 
-                    freezePowerParticle.transform.transform.localPosition = hit.collider.gameObject.transform.position;
+                    freezePowerParticle.transform.localPosition = hit.collider.gameObject.transform.position;
 
                     Destroy(freezePowerParticle, 3);
 
@@ -536,7 +536,7 @@ public class timeController : MonoBehaviour
 
                     GameObject frenzyPowerParticle = Instantiate(Resources.Load("ComboFruits/powerParticle")) as GameObject;
 
-                    frenzyPowerParticle.transform.transform.localPosition = hit.collider.gameObject.transform.position;
+                    frenzyPowerParticle.transform.localPosition = hit.collider.gameObject.transform.position;
 
                     Destroy(frenzyPowerParticle, 3);
 
@@ -562,7 +562,7 @@ public class timeController : MonoBehaviour
                     labels.Add(doubleCanvas);
 
                     GameObject dbPowerPart = Instantiate(Resources.Load("ComboFruits/powerParticle")) as GameObject;
-                    dbPowerPart.transform.transform.localPosition = hit.collider.gameObject.transform.position;
+                    dbPowerPart.transform.localPosition = hit.collider.gameObject.transform.position;
 
                     Destroy(dbPowerPart, 3);
 
@@ -582,8 +582,6 @@ public class timeController : MonoBehaviour
 
 
 
-            bool bombOnce = false;
-
 
             if (hit.collider.gameObject.tag == "bomb")
             {
@@ -594,7 +592,7 @@ public class timeController : MonoBehaviour
                 labels.Clear();
 
 
-                if (!bombOnce && hit.collider.gameObject.GetComponent<fruitBehave>().loopOnce)
+                if (hit.collider.gameObject.GetComponent<fruitBehave>().loopOnce)
                 {
                     soundManager.soundFX(bombHitClip);
 
@@ -625,9 +623,6 @@ public class timeController : MonoBehaviour
 
                         StartCoroutine(dbDestry());
                     }
-                                        
-                    bombOnce = true;
-                    
                 }
 
 
@@ -655,7 +650,7 @@ public class timeController : MonoBehaviour
                     // Brings the bomb spawner back if a frenzy removed it.
                     if (GameObject.FindGameObjectWithTag("Respawn") == null)
                     {
-                        GameObject bombspwnr = Instantiate(Resources.Load("bombSpawner")) as GameObject;
+                        Instantiate(Resources.Load("bombSpawner"));
                     }
 
 
@@ -955,17 +950,9 @@ public class timeController : MonoBehaviour
         yield return new WaitForSeconds(8.5f);
         isFrenzy = false;
 
-        bool onc = false;
-
-        if (!onc)
+        if (GameObject.FindGameObjectWithTag("Respawn") == null)
         {
-
-            if (GameObject.FindGameObjectWithTag("Respawn") == null)
-            {
-                GameObject bombspwnr = Instantiate(Resources.Load("bombSpawner")) as GameObject;
-            }
-
-            onc = true;
+            Instantiate(Resources.Load("bombSpawner"));
         }
 
 
@@ -1117,7 +1104,7 @@ public class timeController : MonoBehaviour
                     // trail slots i and i + 1. With 10 rays, t runs 0, 0.1 … 0.9, so a segment's
                     // far end is covered by the next segment's t = 0. Segments 0–1 through 8–9 are
                     // checked, which is 9 × 10 = 90 rays per frame with the defaults.
-                    Ray ray = Camera.main.ScreenPointToRay(Vector3.Lerp(Camera.main.WorldToScreenPoint(trailPositions[i]), Camera.main.WorldToScreenPoint(trailPositions[i + 1]), ((j * 1.0f) / (raycastCount * 1.0f)) * 1.0f));
+                    Ray ray = Camera.main.ScreenPointToRay(Vector3.Lerp(Camera.main.WorldToScreenPoint(trailPositions[i]), Camera.main.WorldToScreenPoint(trailPositions[i + 1]), j * 1.0f / raycastCount));
                     Debug.DrawLine(ray.origin, ray.direction * 10, Color.green, 1.0f);
                     RaycastHit hit;
                     // Only colliders on layer 10 within 100 units are hit, so anything meant to be

@@ -222,8 +222,8 @@ public class timeCounter : MonoBehaviour
                 // Stops the cheer effects from spawning twice.
                 if (!onc)
                 {
-                    GameObject lf = Instantiate(Resources.Load("leftCheer")) as GameObject;
-                    GameObject rf = Instantiate(Resources.Load("rightCheer")) as GameObject;
+                    Instantiate(Resources.Load("leftCheer"));
+                    Instantiate(Resources.Load("rightCheer"));
                     onc = true;
                 }
 
@@ -242,8 +242,8 @@ public class timeCounter : MonoBehaviour
                 ImageOfBest.SetActive(true);
                 if (!onc)
                 {
-                    GameObject lf = Instantiate(Resources.Load("leftCheer")) as GameObject;
-                    GameObject rf = Instantiate(Resources.Load("rightCheer")) as GameObject;
+                    Instantiate(Resources.Load("leftCheer"));
+                    Instantiate(Resources.Load("rightCheer"));
                     onc = true;
                 }
 
