@@ -57,7 +57,7 @@ public class Controller : MonoBehaviour
     public static bool dbClassicIsEnable = false;
     public int doubleInt = 0;
     public GameObject starrs;
-    private bool lpOne = false;
+    private bool overSoundPlayed = false;
 
     private void Awake()
     {
@@ -86,14 +86,14 @@ public class Controller : MonoBehaviour
             // Spawns at x = 12 or -12 and pushes up and toward the centre. Since x is never 0,
             // exactly one force branch always applies.
             newFruit.transform.localPosition = new Vector3(posInt[dbInt], -1.5f, 20);
-            Rigidbody bein = newFruit.GetComponent<Rigidbody>();
+            Rigidbody rb = newFruit.GetComponent<Rigidbody>();
             if (newFruit.transform.localPosition.x > 0)
             {
-                bein.AddForce(new Vector2(-1,1) * 300f);
+                rb.AddForce(new Vector2(-1,1) * 300f);
             }
             else if (newFruit.transform.localPosition.x < 0)
             {
-                bein.AddForce(new Vector2(1, 1)*300f);
+                rb.AddForce(new Vector2(1, 1)*300f);
             }
         }
         
@@ -226,13 +226,13 @@ public class Controller : MonoBehaviour
                         // Resource paths are built from the object's name, so each sliceable
                         // prefab needs matching "Slices/<name>Slice", "Splash/<name>Splash" and
                         // "Shades/<name>Shade" assets.
-                        GameObject emtt = Instantiate(Resources.Load("Slices/" + hit.collider.gameObject.name + "Slice")) as GameObject;
-                        emtt.transform.rotation = hit.collider.gameObject.transform.rotation;
-                        emtt.transform.position = hit.collider.gameObject.transform.position;
-                        Destroy(emtt, 2.5f);
-                        GameObject emt = Instantiate(Resources.Load("Splash/" + hit.collider.gameObject.name + "Splash")) as GameObject;
-                        emt.transform.position = hit.collider.gameObject.transform.position;
-                        Destroy(emt, 2.5f);
+                        GameObject slice = Instantiate(Resources.Load("Slices/" + hit.collider.gameObject.name + "Slice")) as GameObject;
+                        slice.transform.rotation = hit.collider.gameObject.transform.rotation;
+                        slice.transform.position = hit.collider.gameObject.transform.position;
+                        Destroy(slice, 2.5f);
+                        GameObject splash = Instantiate(Resources.Load("Splash/" + hit.collider.gameObject.name + "Splash")) as GameObject;
+                        splash.transform.position = hit.collider.gameObject.transform.position;
+                        Destroy(splash, 2.5f);
                         GameObject shade = Instantiate(Resources.Load("Shades/" + hit.collider.gameObject.name + "Shade")) as GameObject;
                         // z = 30 places the shade behind the fruit.
                         shade.transform.position = new Vector3(hit.collider.gameObject.transform.position.x, hit.collider.gameObject.transform.position.y, 30);
@@ -262,10 +262,10 @@ public class Controller : MonoBehaviour
                         obj.transform.position = hit.collider.gameObject.transform.position;
                         Destroy(obj, 4.5f);
                         // The game-over sound plays only once even if a second bomb is hit.
-                        if(lpOne == false)
+                        if(overSoundPlayed == false)
                         {
                             soundManager.soundFX(OverClip);
-                            lpOne = true;
+                            overSoundPlayed = true;
                         }
                         if (globalValue.isVibrate)
                         {
@@ -439,8 +439,8 @@ public class Controller : MonoBehaviour
     {
         yield return new WaitForSeconds(3f);
         // The ad shows only on the first run of this coroutine.
-        ii++;
-        if(ii == 1)
+        overWaitCount++;
+        if(overWaitCount == 1)
         {
             AdsCotroller.ShowAds();
         }
@@ -456,11 +456,11 @@ public class Controller : MonoBehaviour
         {
             ImageOfBest.SetActive(true);
             // The cheer effects spawn only once and are never destroyed here.
-            if (onc == false)
+            if (cheered == false)
             {
                 Instantiate(Resources.Load("leftCheer"));
                 Instantiate(Resources.Load("rightCheer"));
-                onc = true;
+                cheered = true;
             }
         }
     }
@@ -504,11 +504,11 @@ public class Controller : MonoBehaviour
         if (fire && started)
         {
             start = screenInp;
-            Vector3 startScreen = Camera.main.ScreenToWorldPoint(new Vector3(start.x, start.y, 10f));
-            Vector3 endScreen = Camera.main.ScreenToWorldPoint(new Vector3(end.x, end.y, 10f));
+            Vector3 startWorld = Camera.main.ScreenToWorldPoint(new Vector3(start.x, start.y, 10f));
+            Vector3 endWorld = Camera.main.ScreenToWorldPoint(new Vector3(end.x, end.y, 10f));
             // A new trail point is added only after the pointer moves more than 0.1 world units at
             // depth 10 from the camera.
-            if (Vector3.Distance(startScreen, endScreen) > 0.1f)
+            if (Vector3.Distance(startWorld, endWorld) > 0.1f)
             {
                 lineTimer = 0.25f;
                 AddTrailPosition();
@@ -562,12 +562,12 @@ public class Controller : MonoBehaviour
         }
 
     }
-    private bool onc;
+    private bool cheered;
 
 
     
 
-    int ii = 0;
+    int overWaitCount = 0;
 
 
 

@@ -18,7 +18,7 @@ public class UIManager : MonoBehaviour
     public GameObject pauseCanvas;
 
     // Use this for initialization
-    int ii;
+    int pauseCount;
     /// <summary>
     /// Static scores carry over between scenes, and a pause can leave timeScale at 0, so both are
     /// reset on load.
@@ -114,10 +114,11 @@ public class UIManager : MonoBehaviour
     {
         if (!globalValue.gameIsOver)
         {
-            // ii counts pauses since the last resume, so the ad only shows on the first one.
-            ii++;
+            // pauseCount counts pauses since the last resume, so the ad only shows on the first
+            // one.
+            pauseCount++;
             globalValue.trailStopper = true;
-            if (ii == 1)
+            if (pauseCount == 1)
             {
                 AdsCotroller.ShowAds();
             }
@@ -128,7 +129,7 @@ public class UIManager : MonoBehaviour
     }
     public void Resume()
     {
-        ii = 0;
+        pauseCount = 0;
         globalValue.trailStopper = false;
         pauseCanvas.SetActive(false);
         // Resume brings back the half speed of an active freeze.
@@ -143,14 +144,14 @@ public class UIManager : MonoBehaviour
     }
     public void Home()
     {
-        ii = 0;
+        pauseCount = 0;
         globalValue.trailStopper = false;
         SceneManager.LoadScene(0);
 
     }
     public void Retry()
     {
-        ii = 0;
+        pauseCount = 0;
         // The scene load finishes after this frame, so the resets below still run and carry into
         // the reloaded scene.
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);

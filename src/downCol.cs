@@ -20,22 +20,22 @@ public class downCol : MonoBehaviour
 
     public AudioClip looseClip;
     public AudioClip OverClip;
-    bool lpOne;
+    bool overSoundPlayed;
 
 
     public static bool invokeCancel = false;
     public GameObject doubleCanvas;
-    int ii;
+    int overWaitCount;
 
     // Start is called before the first frame update
     void Start()
     {
-        onc = false;
+        cheered = false;
         Time.timeScale = 1;
         globalValue.gameIsOver = false;
-        lpOne = false;
+        overSoundPlayed = false;
     }
-    bool onc;
+    bool cheered;
 
     // Update is called once per frame
     void Update()
@@ -73,12 +73,13 @@ public class downCol : MonoBehaviour
                 globalValue.gameIsOver = true;
                 globalValue.trailStopper = true;
                 // Started once per frame until health3 is destroyed, so several runs overlap. The
-                // ii, lpOne and onc guards make the ad, sound and cheers happen only once.
+                // overWaitCount, overSoundPlayed and cheered guards make the ad, sound and cheers
+                // happen only once.
                 StartCoroutine(overWait());
-                if (!lpOne)
+                if (!overSoundPlayed)
                 {
                     soundManager.soundFX(OverClip);
-                    lpOne = true;
+                    overSoundPlayed = true;
                 }
                 // A pending double bonus is added to the score at game over, unless the 5 s
                 // timeline has added it. Hiding the canvas keeps the timeline from adding it again.
@@ -94,8 +95,8 @@ public class downCol : MonoBehaviour
     IEnumerator overWait()
     {
         yield return new WaitForSeconds(1.5f);
-        ii++;
-        if (ii == 1)
+        overWaitCount++;
+        if (overWaitCount == 1)
         {
             AdsCotroller.ShowAds();
         }
@@ -112,11 +113,11 @@ public class downCol : MonoBehaviour
         if (cutmanager.Score >= PlayerPrefs.GetInt("classicScore"))
         {
             ImageOfBest.SetActive(true);
-            if (!onc)
+            if (!cheered)
             {
                 Instantiate(Resources.Load("leftCheer"));
                 Instantiate(Resources.Load("rightCheer"));
-                onc = true;
+                cheered = true;
             }
         }
     }

@@ -186,7 +186,7 @@ public class timeController : MonoBehaviour
 
     [SerializeField] GameObject blankImage;
 
-    bool oneBool;
+    bool comboSpawned;
 
     int comboInt;
 
@@ -236,11 +236,11 @@ public class timeController : MonoBehaviour
         {
             if (AllCombo == 2 || AllCombo == 5)
             {
-                // oneBool keeps comboSpawn to one call while AllCombo stays at 2 or 5.
-                if (!oneBool)
+                // comboSpawned keeps comboSpawn to one call while AllCombo stays at 2 or 5.
+                if (!comboSpawned)
                 {
                     comboSpawn();
-                    oneBool = true;
+                    comboSpawned = true;
                 }
             }
         }
@@ -316,14 +316,14 @@ public class timeController : MonoBehaviour
             }    
 
 
-            Vector2 temp;
+            Vector2 screenPos;
             // Maps the mouse to -1..1 around the screen centre, clamps it, then maps it back to
             // pixels, so the net effect is clamping to the screen. At 1080 wide, x = 1200 gives
             // (1200 − 540) / 1080 × 2 ≈ 1.22, which is clamped to 1 and maps back to 1080. The y
             // sign is flipped twice, so y stays in bottom-up screen pixels.
-            temp.x = Mathf.Clamp((Input.mousePosition.x - Screen.width / 2) / Screen.width * 2, -1, 1);
-            temp.y = Mathf.Clamp(-(Input.mousePosition.y - Screen.height / 2) / Screen.height * 2, -1, 1);
-            screenInp = temp;
+            screenPos.x = Mathf.Clamp((Input.mousePosition.x - Screen.width / 2) / Screen.width * 2, -1, 1);
+            screenPos.y = Mathf.Clamp(-(Input.mousePosition.y - Screen.height / 2) / Screen.height * 2, -1, 1);
+            screenInp = screenPos;
             screenInp.x = (screenInp.x + 1) * 0.5f;
             screenInp.y = (-screenInp.y + 1) * 0.5f;
             screenInp.x *= Screen.width;
@@ -782,10 +782,10 @@ public class timeController : MonoBehaviour
                     soundManager.soundFX(comboClip);
 
                     // AllCombo counts combos, and Update spawns a 2x object at the second and a
-                    // frenzy object at the fifth. Clearing oneBool lets Update spawn again once
-                    // the count changes.
+                    // frenzy object at the fifth. Clearing comboSpawned lets Update spawn again
+                    // once the count changes.
                     AllCombo++;
-                    oneBool = false;
+                    comboSpawned = false;
 
 
                     Destroy(goodText,3);
@@ -1077,11 +1077,11 @@ public class timeController : MonoBehaviour
         if (fire && started)
         {
             start = screenInp;
-            Vector3 v1 = Camera.main.ScreenToWorldPoint(new Vector3(start.x, start.y, 10f));
-            Vector3 v2 = Camera.main.ScreenToWorldPoint(new Vector3(end.x, end.y, 10f));
+            Vector3 startWorld = Camera.main.ScreenToWorldPoint(new Vector3(start.x, start.y, 10f));
+            Vector3 endWorld = Camera.main.ScreenToWorldPoint(new Vector3(end.x, end.y, 10f));
             // A point is added only after the finger moves more than 0.1 world units at depth 10,
             // and the idle timer restarts.
-            if (Vector3.Distance(v1, v2) > 0.1f)
+            if (Vector3.Distance(startWorld, endWorld) > 0.1f)
             {
                 lineTimer = 0.25f;
                 AddTrailPosition();

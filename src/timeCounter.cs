@@ -32,8 +32,8 @@ public class timeCounter : MonoBehaviour
     bool threeLoop;
     bool fourLoop;
     bool fiveLoop;
-    bool lpOnce;
-    bool onc;
+    bool overSoundPlayed;
+    bool cheered;
     /// <summary>
     /// The two possible x positions for a freeze bonus, filled just before each spawn.
     /// </summary>
@@ -41,7 +41,7 @@ public class timeCounter : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        onc = false;
+        cheered = false;
         Scene scene = SceneManager.GetActiveScene();
         // Build index 2 gets a 60-second round and build index 3 a 120-second round.
         if (scene.buildIndex == 2)
@@ -127,10 +127,10 @@ public class timeCounter : MonoBehaviour
             FindObjectOfType<fruitSpawner>()?.CancelInvoke();
             timeText.GetComponent<Animator>().enabled = false;
             // Keeps the game-over sound to a single play.
-            if (!lpOnce)
+            if (!overSoundPlayed)
             {
                 soundManager.soundFX(overClip);
-                lpOnce = true;
+                overSoundPlayed = true;
             }
 
             StartCoroutine(lableWait());
@@ -220,11 +220,11 @@ public class timeCounter : MonoBehaviour
             {
                 ImageOfBest.SetActive(true);
                 // Stops the cheer effects from spawning twice.
-                if (!onc)
+                if (!cheered)
                 {
                     Instantiate(Resources.Load("leftCheer"));
                     Instantiate(Resources.Load("rightCheer"));
-                    onc = true;
+                    cheered = true;
                 }
 
 
@@ -240,11 +240,11 @@ public class timeCounter : MonoBehaviour
             if (cutmanager.relaxScore >= PlayerPrefs.GetInt("relaxScore"))
             {
                 ImageOfBest.SetActive(true);
-                if (!onc)
+                if (!cheered)
                 {
                     Instantiate(Resources.Load("leftCheer"));
                     Instantiate(Resources.Load("rightCheer"));
-                    onc = true;
+                    cheered = true;
                 }
 
             }
