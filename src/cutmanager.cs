@@ -299,7 +299,7 @@ public class cutmanager : MonoBehaviour
                                 timerScore = 0;
                                 relaxScore = 0;
                                 globalValue.gameIsOver = false;
-                                StartCoroutine(pipelineWait());
+                                StartCoroutine(relaxWait());
                                 Instantiate(Resources.Load("fdIn"));
 
                                 Destroy(hit.collider.gameObject);
@@ -371,7 +371,7 @@ public class cutmanager : MonoBehaviour
         yield return new WaitForSeconds(3);
         SceneManager.LoadScene(2);
     }
-    IEnumerator pipelineWait()
+    IEnumerator relaxWait()
     {
         yield return new WaitForSeconds(3);
         SceneManager.LoadScene(3);

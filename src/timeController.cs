@@ -611,7 +611,7 @@ public class timeController : MonoBehaviour
                             cutmanager.timerScore += doubleInt;
                         }
 
-                        StartCoroutine(dbDestry());
+                        StartCoroutine(dbCloseWait());
                     }
 
                     if (doubleCanvas.activeSelf)
@@ -621,7 +621,7 @@ public class timeController : MonoBehaviour
                             cutmanager.relaxScore += doubleInt;
                         }
 
-                        StartCoroutine(dbDestry());
+                        StartCoroutine(dbCloseWait());
                     }
                 }
 
@@ -898,7 +898,7 @@ public class timeController : MonoBehaviour
     }//blowObj
 
 
-    IEnumerator dbDestry()
+    IEnumerator dbCloseWait()
     {
         yield return new WaitForSeconds(0.3f);
         doubleCanvas.SetActive(false);

@@ -208,9 +208,9 @@ public class timeCounter : MonoBehaviour
         yield return new WaitForSeconds(2f);
         AdsCotroller.ShowAds();
         overCanvas.SetActive(true);
-        StartCoroutine(updateCor());
+        StartCoroutine(bestManager());
     }
-    IEnumerator updateCor()
+    IEnumerator bestManager()
     {
         yield return new WaitForSeconds(0.2f);
         if (SceneManager.GetActiveScene().buildIndex == 2)
